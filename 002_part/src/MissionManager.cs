@@ -1,0 +1,113 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Hides lock icons to show unlocked worlds or levels according to "completed".
+/// </summary>
+public class MissionManager : MonoBehaviour {
+
+	public Image[] lockImg;
+	public int no;
+	public Button gunupgrade;
+	int openLock;
+	// Use this for initialization
+	void Start () 
+	{
+		if (Application.loadedLevelName == "World_select") {
+			actioneventunlock ();
+		} else {
+			actionunlock ();
+		}
+		if (gunupgrade != null) {
+			
+			// Upgrade button appears from 11 completed and hides again after each purchase until
+			// the next tier is reached.
+			if (PlayerPrefs.GetInt ("completed") < 11) {
+				gunupgrade.gameObject.SetActive (false);
+			
+			} else if (PlayerPrefs.GetInt ("hidebtn") == 1 && PlayerPrefs.GetInt ("completed") < 21) {
+				gunupgrade.gameObject.SetActive (false);
+			} else if (PlayerPrefs.GetInt ("hidebtn") == 3 && PlayerPrefs.GetInt ("completed") < 31) {
+				gunupgrade.gameObject.SetActive (false);
+			} else if (PlayerPrefs.GetInt ("hidebtn") == 5) {
+				gunupgrade.gameObject.SetActive (false);
+			} else {
+				gunupgrade.gameObject.SetActive (true);
+			}
+		
+		}
+		
+	}
+
+	public void gunBtn()
+	{
+		Application.LoadLevel ("gun_update");
+	}
+	void actioneventunlock () {
+		
+		int pj = PlayerPrefs.GetInt ("completed");
+		Debug.Log ("lvl" + pj);
+		// Worlds unlock every 5 completed here, while GameComplet groups levels in tens. Above 25
+		// no is 0 and no locks are removed.
+		if (5 > pj) {
+			no = 1;
+
+		}
+		else if (10 > pj) {
+			no = 2;
+			Debug.Log ("WORLD 2");
+
+		}
+		else if (15 > pj) {
+			no = 3;
+			Debug.Log ("WORLD 3");
+
+		}
+		else if (20 > pj) {
+			no = 4;
+			Debug.Log ("WORLD 4");
+
+		}
+		else if (25 >= pj) {
+			no = 5;
+			Debug.Log ("WORLD 5");
+
+		}
+		else {
+			no = 0;
+
+		}
+		PlayerPrefs.SetInt ("subLevel", no);
+
+		// lockImg needs at least no entries or this throws; actionunlock checks the length, this
+		// loop does not.
+		for(int i = 0; i < no; i++ )
+		{
+			if (lockImg [i] != null) {
+				lockImg [i].gameObject.SetActive (false);
+			}
+		}
+		
+	}
+	// Update is called once per frame
+	void Update () 
+	{
+
+	}
+
+	void actionunlock()
+	{
+		no = PlayerPrefs.GetInt ("completed");
+		Debug.Log ("nomber" +no);
+		for(int i = 0; i < no && i < lockImg.Length; i++ )
+		{
+			if (lockImg [i] != null) {
+			
+				lockImg [i].gameObject.SetActive (false);
+
+				Debug.Log ("image unlock");
+			}
+		}
+	}
+}
