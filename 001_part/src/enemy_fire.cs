@@ -68,7 +68,7 @@ public class enemy_fire : MonoBehaviour
 		}
 		else if (num > this.attackDistance)
 		{
-			this.status = EnemyAIstatus.Attack;
+			this.status = EnemyAIstatus.Idle;
 		}
 	}
 	
@@ -79,6 +79,7 @@ public class enemy_fire : MonoBehaviour
 		{
 			// With fireRate 1.5, passing at Time.time 10 blocks the next pass until after 11.5.
 			this.nextFire = Time.time + this.fireRate;
+			UnityEngine.Object.Instantiate(this.fireball, this.hand.position, this.hand.rotation);
 		}
 	}
 	

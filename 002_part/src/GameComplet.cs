@@ -303,8 +303,7 @@ public class GameComplet : MonoBehaviour {
 			FPSInputController._instance.enabled = false;
 		}
 	
-		// Progress is saved here, so pressing next_mission afterwards adds one to "level" a second
-		// time.
+		// Progress is saved here, so next_mission takes "level" as stored.
 		Set_next_mission ();
 		yield return new WaitForSeconds (0.5f);
 
@@ -351,8 +350,6 @@ public class GameComplet : MonoBehaviour {
 		int t = PlayerPrefs.GetInt("world4");
 		int w = PlayerPrefs.GetInt("world5");
 
-
-		p = p + 1;
 
 		print ("Complete No,...." + PlayerPrefs.GetInt ("completed", p) + "...." + "no..." + PlayerPrefs.GetInt ("level"));
 

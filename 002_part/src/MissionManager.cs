@@ -49,7 +49,7 @@ public class MissionManager : MonoBehaviour {
 		int pj = PlayerPrefs.GetInt ("completed");
 		Debug.Log ("lvl" + pj);
 		// Worlds unlock every 5 completed here, while GameComplet groups levels in tens. Above 25
-		// no is 0 and no locks are removed.
+		// all five stay unlocked.
 		if (5 > pj) {
 			no = 1;
 
@@ -75,7 +75,7 @@ public class MissionManager : MonoBehaviour {
 
 		}
 		else {
-			no = 0;
+			no = 5;
 
 		}
 		PlayerPrefs.SetInt ("subLevel", no);

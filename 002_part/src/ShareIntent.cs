@@ -7,13 +7,14 @@ using UnityEngine.UI;
 public class ShareIntent {
 
 	/// <summary>
-	/// The score argument is never put into the intent, so the share carries no text.
+	/// Shares the score as the intent's text.
 	/// </summary>
 	public static void ShareScore(string score){
 		AndroidJavaClass intentClass = new AndroidJavaClass ("android.content.Intent");
 		AndroidJavaObject intentObject = new AndroidJavaObject ("android.content.Intent");
 		intentObject.Call<AndroidJavaObject> ("setAction", intentClass.GetStatic<string> ("ACTION_SEND"));
 		intentObject.Call<AndroidJavaObject> ("setType", "text/plain");
+		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_TEXT"), score);
 
 		AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject> ("currentActivity");

@@ -16,10 +16,10 @@ public class hideOBJ : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// isON stays false until the first wait ends, so each frame before then starts another
-		// HideObject coroutine.
+		// isON is set before the coroutine starts, so one runs at a time.
 		if (!isON)
 		{
+		isON = true;
 		StartCoroutine(HideObject());
 		}
 	}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the result sounds; GameOver plays nothing.
+/// Holds the result sounds; GameOver plays the gameover source.
 /// </summary>
 public class sound_game : MonoBehaviour {
 	public AudioSource gameover;
@@ -17,7 +17,7 @@ public class sound_game : MonoBehaviour {
 
 	public void GameOver()
 	{
-		
+		gameover.Play ();
 	}
 
 }
