@@ -179,7 +179,7 @@ namespace UnityEngine
 			}
 			foreach (var b in Live ())
 				Call (b, "Update");
-			foreach (var r in routines.ToList ())
+			foreach (var r in routines.OrderBy (r => r.until).ToList ())
 				if (r.frame != frame && !(r.wait is WaitForEndOfFrame) && Time.now >= r.until - 1e-6)
 					Step (r);
 			boxes.Clear ();
