@@ -185,8 +185,10 @@ public class JobTests : Play
 		Assert.Equal ("0:27", Text ("Timer"));
 		Assert.False (Shown ("PausePanel"));
 		Assert.True (controller.enabled);
-		Run ("click Pause", "click Home");
+		Run ("click Fire", "click Pause", "click Home");
 		Assert.Equal ("Home", Scene);
+		Run ("click Play", "wait 1", "click World1", "wait 1", "click Level_1", "wait 1", "click Start");
+		Assert.Equal (("Level_1", "5"), (Scene, Text ("Bullets_left")));
 	}
 
 	[Fact]

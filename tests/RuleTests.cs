@@ -36,6 +36,8 @@ public class RuleTests : Play
 		KillAll (2.6f);
 		Run ("wait 1.1");
 		Assert.False (Shown ("CompletePanel"));
+		Run ("click Retry", "click Start");
+		Assert.Equal ("3", Text ("Enemies_left"));
 	}
 
 	[Fact]

@@ -337,6 +337,9 @@ public class GameComplet : MonoBehaviour {
 	}
 	public void Retry()
 	{
+		Time.timeScale = 1f;
+		Gun.count_bullet = 0;
+		AS_Bullet.target_count = 0;
 		Application.LoadLevel(Application.loadedLevel);
 
 	}
@@ -447,6 +450,9 @@ public class GameComplet : MonoBehaviour {
 	}
 	public void back_inLevel()
 	{
+		Time.timeScale = 1f;
+		Gun.count_bullet = 0;
+		AS_Bullet.target_count = 0;
 		Application.LoadLevel("World_select");
 	}
 
@@ -464,6 +470,9 @@ public class GameComplet : MonoBehaviour {
 	}
 	public void Home()
 	{
+		Time.timeScale = 1f;
+		Gun.count_bullet = 0;
+		AS_Bullet.target_count = 0;
 		Application.LoadLevel("Home");
 	}
 	float GetInitialTIme()
