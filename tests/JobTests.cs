@@ -79,7 +79,7 @@ public class JobTests : Play
 	public void ShareStartsASendIntentAndTheScoreGoesInItsText ()
 	{
 		Load ("Home");
-		Assert.Contains ("startActivity android.content.Intent: setAction(android.content.Intent.ACTION_SEND) setType(text/plain)", Run ("click Share"));
+		Assert.Contains ("startActivity android.content.Intent: setAction(android.content.Intent.ACTION_SEND) setType(text/plain) putExtra(android.content.Intent.EXTRA_TEXT, https://play.google.com/store/apps/details?id=com.example.sniper)", Run ("click Share"));
 		Assert.Contains ("putExtra(android.content.Intent.EXTRA_TEXT, 150)", Output (() => ShareIntent.ShareScore ("150")));
 	}
 
