@@ -87,9 +87,10 @@ public class RuleTests : Play
 		Run ("click Buy");
 		Assert.Equal ((1499, 0f), (Int ("Coin_xp"), PlayerPrefs.GetFloat ("updateGun")));
 		PlayerPrefs.SetInt ("hidebtn", 1);
+		PlayerPrefs.SetInt ("completed", 19);
 		Run ("wait 0.02");
 		Assert.False (Shown ("Buy"));
-		PlayerPrefs.SetInt ("completed", 21);
+		PlayerPrefs.SetInt ("completed", 20);
 		Run ("wait 0.02");
 		Assert.True (Shown ("Buy"));
 	}

@@ -27,9 +27,9 @@ public class gunManager : MonoBehaviour {
 		timer = timer + Time.deltaTime;
 		// hidebtn records the tier already bought; the button stays hidden until enough missions
 		// are done for the next tier, and 5 means the last tier is bought.
-		if (PlayerPrefs.GetInt ("hidebtn") == 1 && PlayerPrefs.GetInt ("completed") < 21) {
+		if (PlayerPrefs.GetInt ("hidebtn") == 1 && PlayerPrefs.GetInt ("completed") < 20) {
 			Buybtn.SetActive (false);
-		} else if (PlayerPrefs.GetInt ("hidebtn") == 3 && PlayerPrefs.GetInt ("completed") < 31) {
+		} else if (PlayerPrefs.GetInt ("hidebtn") == 3 && PlayerPrefs.GetInt ("completed") < 30) {
 			Buybtn.SetActive (false);
 		} else if (PlayerPrefs.GetInt ("hidebtn") == 5) {
 			Buybtn.SetActive (false);
