@@ -16,6 +16,7 @@ public abstract class Play
 		Time.timeScale = 1;
 		Gun.count_bullet = AS_Bullet.target_count = 0;
 		Host.quit = false;
+		Application.identifier = "com.example.sniper";
 		Host.builder = Scenes.Build;
 	}
 
@@ -70,7 +71,6 @@ public class JobTests : Play
 	[Fact]
 	public void RateOpensTheStorePageOfTheApp ()
 	{
-		Application.identifier = "com.example.sniper";
 		Load ("Home");
 		Assert.Contains ("open https://play.google.com/store/apps/details?id=com.example.sniper&hl=en", Run ("click Rate"));
 	}
