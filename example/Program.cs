@@ -229,7 +229,7 @@ public static class Program {
 				return;
 			}
 			if (command == "click") {
-				Host.Click (name);
+				Host.Click (target);
 			} else if (command == "send") {
 				target.SendMessage (w [2], w.Length > 3 && double.TryParse (w [3], out double n) ? (object)n : null);
 			} else {

@@ -196,12 +196,9 @@ namespace UnityEngine
 
 		public static GameObject Find (string name) => objects.FirstOrDefault (o => o.name == name && o.activeInHierarchy);
 
-		/// <summary>Sends a click to the active object of that name; false when there is none.</summary>
-		public static bool Click (string name)
+		/// <summary>Sends a click to the object.</summary>
+		public static void Click (GameObject go)
 		{
-			var go = Find (name);
-			if (go == null)
-				return false;
 			var handler = go.GetComponent<EventSystems.IPointerClickHandler> ();
 			Run (() => {
 				if (handler != null)
@@ -209,7 +206,6 @@ namespace UnityEngine
 				else
 					go.GetComponent<UI.Button> ()?.onClick.Invoke ();
 			});
-			return true;
 		}
 
 		static List<MonoBehaviour> Live () => objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components).OfType<MonoBehaviour> ().Where (b => b.enabled).ToList ();
