@@ -34,11 +34,11 @@ public class GameComplet : MonoBehaviour {
 	Text Complete_mission_txt;
 	int CompleteMission_coin = 1000;
 	Text Total_coin_txt;
-	int TotalCooin;
+	int TotalCoin;
 	public int Head_shoot;
 	public GameObject Start_missionCanvas;
 	public GameObject viewCamera;
-	string hgn;
+	string levelName;
 	int t_count;
 
 	[HideInInspector]
@@ -65,7 +65,7 @@ public class GameComplet : MonoBehaviour {
 		isCheck = true;
 		// Read before Update changes Minutes and Sceond, so the Inspector values set the mission
 		// length; 2 and 30 give 150 seconds.
-		m_LeftTime = GetInitialTIme();
+		m_LeftTime = GetInitialTime();
 		_instance = this;
 		GameCompleteCanvas.SetActive (false);
 		Start_missionCanvas.SetActive (true);
@@ -98,17 +98,17 @@ public class GameComplet : MonoBehaviour {
 		if (Player != null) {
 			Player.GetComponent<FPSController> ().enabled = true;
 		}
-		OnResum = true;
+		OnResume = true;
 		isCheck = false;
 	}
 	private bool OnPause;
-	private bool OnResum;
+	private bool OnResume;
 
 	private bool startMission;
 
 	private bool isCheck;
 
-	int woldno;
+	int worldNo;
 	void Update () {
 
 		// isCheck set means paused, not started or already finished; the timer and timeout checks
@@ -145,18 +145,18 @@ public class GameComplet : MonoBehaviour {
 			Time.timeScale = 0f;
 			OnPause = false;
 		}
-		if(OnResum)
+		if(OnResume)
 		{
 			Time.timeScale = 1f;
 			PauseCanvas.SetActive(false);
-			OnResum = false;
+			OnResume = false;
 		}
 		// Shows the kills still needed: noOfEnem 10 with target_count 3 shows 7.
-		Enemy_count.text = ((noOfEnem)-AS_Bullet.target_count).ToString();
+		Enemy_count.text = (noOfEnem - AS_Bullet.target_count).ToString();
 
-				// Runs every frame; the count field inside game_complite stops the result
+				// Runs every frame; the count field inside game_complete stops the result
 				// coroutines from starting more than once.
-				StartCoroutine (game_complite ());
+				StartCoroutine (game_complete ());
 		// Game over once one shot past the allowance is fired: TotalBullet 30 triggers when
 		// count_bullet reaches 31.
 		if (TotalBullet == Gun.count_bullet-1) {
@@ -166,11 +166,11 @@ public class GameComplet : MonoBehaviour {
 			AS_Bullet.target_count = 0;
 			isCheck = true;
 		}
-		TotalBulletText.text = ((TotalBullet)-Gun.count_bullet).ToString();
+		TotalBulletText.text = (TotalBullet - Gun.count_bullet).ToString();
 
 	}
 
-	IEnumerator game_complite()
+	IEnumerator game_complete()
 	{
 		if (noOfEnem == AS_Bullet.target_count) {
 			// count is shared with the game-over branch, so whichever result comes first blocks
@@ -200,24 +200,19 @@ public class GameComplet : MonoBehaviour {
 		ShootingAim.SetActive (false);
 		// Waits until the frame has finished drawing before the completion sequence starts.
 		yield return new WaitForEndOfFrame ();
-		StartCoroutine (aitforcomple ());
+		StartCoroutine (waitforcomplete ());
 	}
 
 	IEnumerator waitforclickpic_gameover()
 	{
 		
 		yield return new WaitForEndOfFrame ();
-		StartCoroutine (aitforover ());
+		StartCoroutine (waitforover ());
 	}
 
 	public void Set_next_mission()
 	{
 		int p = PlayerPrefs.GetInt("level");
-		int d = PlayerPrefs.GetInt("world2");
-		int m = PlayerPrefs.GetInt("world3");
-		int t = PlayerPrefs.GetInt("world4");
-		int w = PlayerPrefs.GetInt("world5");
-
 
 		p = p + 1;
 
@@ -226,32 +221,32 @@ public class GameComplet : MonoBehaviour {
 		// Chooses world and gun level from "completed" in steps of 10: 1 to 10 is world 1, 11 to
 		// 20 is world 2. Above 50 the earlier values stay.
 		if (PlayerPrefs.GetInt ("completed", 1) <= 10) {
-			woldno = 1;
+			worldNo = 1;
 			level_gun = 1;
 
 		} else if (PlayerPrefs.GetInt ("completed", 1) <= 20) {
-			woldno = 2;
+			worldNo = 2;
 			level_gun = 2;
 
 		} 
 		else if (PlayerPrefs.GetInt ("completed", 1) <= 30) 
 		{
-			woldno = 3;
+			worldNo = 3;
 			level_gun = 3;
 
 		} 
 		else if (PlayerPrefs.GetInt ("completed", 1) <= 40)
 		{
-			woldno = 4;
+			worldNo = 4;
 			level_gun = 4;
 
 		} 
 		else if (PlayerPrefs.GetInt ("completed", 1) <= 50) {
-			woldno = 5;
+			worldNo = 5;
 			level_gun = 5;
 
 		}
-		print ("number NO" + woldno);
+		print ("number NO" + worldNo);
 		// "completed" only grows, so replaying an old level never lowers the unlock progress.
 		if (p > PlayerPrefs.GetInt ("completed")) {
 			PlayerPrefs.SetInt ("completed", p);
@@ -262,7 +257,7 @@ public class GameComplet : MonoBehaviour {
 			PlayerPrefs.SetInt ("level", p);
 		}
 	}
-	IEnumerator aitforcomple()
+	IEnumerator waitforcomplete()
 	{
         
         isCheck = true;
@@ -309,7 +304,7 @@ public class GameComplet : MonoBehaviour {
 
 	}
 
-	IEnumerator aitforover()
+	IEnumerator waitforover()
 	{
 		isCheck = true;
 		yield return new WaitForSeconds (1f);
@@ -348,99 +343,94 @@ public class GameComplet : MonoBehaviour {
 	{
 
 		int p = PlayerPrefs.GetInt("level");
-		int d = PlayerPrefs.GetInt("world2");
-		int m = PlayerPrefs.GetInt("world3");
-		int t = PlayerPrefs.GetInt("world4");
-		int w = PlayerPrefs.GetInt("world5");
-
 
 		print ("Complete No,...." + PlayerPrefs.GetInt ("completed", p) + "...." + "no..." + PlayerPrefs.GetInt ("level"));
 
 		if (PlayerPrefs.GetInt ("completed", 1) <= 10) {
-			woldno = 1;
+			worldNo = 1;
 			level_gun = 1;
 
 		} else if (PlayerPrefs.GetInt ("completed", 1) <= 20) {
-			woldno = 2;
+			worldNo = 2;
 			level_gun = 2;
 
 		} 
 		else if (PlayerPrefs.GetInt ("completed", 1) <= 30) 
 		{
-			woldno = 3;
+			worldNo = 3;
 			level_gun = 3;
 
 		} 
 		else if (PlayerPrefs.GetInt ("completed", 1) <= 40)
 		{
-			woldno = 4;
+			worldNo = 4;
 			level_gun = 4;
 
 		} 
 		else if (PlayerPrefs.GetInt ("completed", 1) <= 50) {
-			woldno = 5;
+			worldNo = 5;
 			level_gun = 5;
 
 		}
-		print ("number NO" + woldno);
+		print ("number NO" + worldNo);
 		// Every world branch stores the same values and loads "Level_" plus the next number.
-		if (woldno == 1) {
+		if (worldNo == 1) {
 			if (p > PlayerPrefs.GetInt ("completed")) {
 				PlayerPrefs.SetInt ("completed", p);
 				PlayerPrefs.SetInt ("level", p);
-				hgn = "Level_" + p.ToString ();
+				levelName = "Level_" + p.ToString ();
 			} else {
 				PlayerPrefs.SetInt ("level", p);
-				hgn = "Level_" + p.ToString ();
+				levelName = "Level_" + p.ToString ();
 			}
 
 
 
-		} else if (woldno == 2) {
+		} else if (worldNo == 2) {
 			if (p > PlayerPrefs.GetInt ("completed")) {
 				PlayerPrefs.SetInt ("completed", p);
 				PlayerPrefs.SetInt ("level", p);
-				hgn = "Level_" + p.ToString ();
+				levelName = "Level_" + p.ToString ();
 				Debug.Log ("levelpass");
 			} else {
 				Debug.Log ("mission 2.........");
 				PlayerPrefs.SetInt ("level", p);
-				hgn = "Level_" + p.ToString ();
+				levelName = "Level_" + p.ToString ();
 			}
 
-		} else if (woldno == 3) {
+		} else if (worldNo == 3) {
 			if (p > PlayerPrefs.GetInt ("completed")) {
 				PlayerPrefs.SetInt ("completed", p);
 				PlayerPrefs.SetInt ("level", p);
-				hgn = "Level_" + p.ToString ();
+				levelName = "Level_" + p.ToString ();
 			} else {
 				PlayerPrefs.SetInt ("level", p);
-				hgn = "Level_" + p.ToString ();
-				print ("levelm= number::::::------------------" + hgn);
+				levelName = "Level_" + p.ToString ();
+				print ("levelm= number::::::------------------" + levelName);
 			}
 
-		} else if (woldno == 4) {
+		} else if (worldNo == 4) {
 			if (p > PlayerPrefs.GetInt ("completed")) {
 				PlayerPrefs.SetInt ("completed", p);
 				PlayerPrefs.SetInt ("level", p);
-				hgn = "Level_" + p.ToString ();
+				levelName = "Level_" + p.ToString ();
 			} else {
 				PlayerPrefs.SetInt ("level", p);
-				hgn = "Level_" + p.ToString ();
+				levelName = "Level_" + p.ToString ();
 			}
 
-		} else if (woldno == 5) {
+		} else if (worldNo == 5) {
 			if (p > PlayerPrefs.GetInt ("completed")) {
 				PlayerPrefs.SetInt ("completed", p);
 				PlayerPrefs.SetInt ("level", p);
-				hgn = "Level_" + p.ToString ();
+				levelName = "Level_" + p.ToString ();
 			} else {
 				PlayerPrefs.SetInt ("level", p);
-				hgn = "Level_" + p.ToString ();
+				levelName = "Level_" + p.ToString ();
 			}
 
 		}
-		Application.LoadLevel(hgn);
+		Application.LoadLevel(levelName);
 	}
 
 	public void NewWorld()
@@ -475,7 +465,7 @@ public class GameComplet : MonoBehaviour {
 		AS_Bullet.target_count = 0;
 		Application.LoadLevel("Home");
 	}
-	float GetInitialTIme()
+	float GetInitialTime()
 	{
 		// Total seconds: 1 minute 30 seconds gives 90.
 		return Minutes * 60 + Sceond;
