@@ -40,6 +40,6 @@ public class PlayerHealth : MonoBehaviour {
 		}
 
 		// At 50 of 100 health on a 1080 pixel wide screen the bar is 270 pixels.
-		healthBarLength = (Screen.width / 2) * ((float)curHealth / (float)maxHealth);
+		healthBarLength = (Screen.width / 2) * ((float)curHealth / maxHealth);
 	}
 }

@@ -61,12 +61,12 @@ public class enemy_fire : MonoBehaviour
 	{
 		// Needs player assigned. A distance exactly equal to attackDistance leaves status
 		// unchanged.
-		float num = ((float)(this.player.position - this.transform.position).magnitude);
-		if (num < this.attackDistance)
+		float distance = (this.player.position - this.transform.position).magnitude;
+		if (distance < this.attackDistance)
 		{
 			this.status = EnemyAIstatus.Attack;
 		}
-		else if (num > this.attackDistance)
+		else if (distance > this.attackDistance)
 		{
 			this.status = EnemyAIstatus.Idle;
 		}
