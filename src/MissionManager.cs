@@ -15,9 +15,9 @@ public class MissionManager : MonoBehaviour {
 	void Start () 
 	{
 		if (Application.loadedLevelName == "World_select") {
-			actioneventunlock ();
+			unlockWorlds ();
 		} else {
-			actionunlock ();
+			unlockLevels ();
 		}
 		if (gunupgrade != null) {
 			
@@ -44,32 +44,32 @@ public class MissionManager : MonoBehaviour {
 	{
 		Application.LoadLevel ("gun_update");
 	}
-	void actioneventunlock () {
+	void unlockWorlds () {
 		
-		int pj = PlayerPrefs.GetInt ("completed");
-		Debug.Log ("lvl" + pj);
+		int completed = PlayerPrefs.GetInt ("completed");
+		Debug.Log ("lvl" + completed);
 		// Worlds unlock every 5 completed here, while GameComplet groups levels in tens. Above 25
 		// all five stay unlocked.
-		if (5 > pj) {
+		if (5 > completed) {
 			no = 1;
 
 		}
-		else if (10 > pj) {
+		else if (10 > completed) {
 			no = 2;
 			Debug.Log ("WORLD 2");
 
 		}
-		else if (15 > pj) {
+		else if (15 > completed) {
 			no = 3;
 			Debug.Log ("WORLD 3");
 
 		}
-		else if (20 > pj) {
+		else if (20 > completed) {
 			no = 4;
 			Debug.Log ("WORLD 4");
 
 		}
-		else if (25 >= pj) {
+		else if (25 >= completed) {
 			no = 5;
 			Debug.Log ("WORLD 5");
 
@@ -80,7 +80,7 @@ public class MissionManager : MonoBehaviour {
 		}
 		PlayerPrefs.SetInt ("subLevel", no);
 
-		// lockImg needs at least no entries or this throws; actionunlock checks the length, this
+		// lockImg needs at least no entries or this throws; unlockLevels checks the length, this
 		// loop does not.
 		for(int i = 0; i < no; i++ )
 		{
@@ -96,7 +96,7 @@ public class MissionManager : MonoBehaviour {
 
 	}
 
-	void actionunlock()
+	void unlockLevels()
 	{
 		no = PlayerPrefs.GetInt ("completed");
 		Debug.Log ("nomber" +no);
