@@ -99,12 +99,12 @@ public class Selectmanager : MonoBehaviour,IPointerClickHandler {
 	}
 	IEnumerator WaitforBtnClick()
 	{
-		string name = "Level_" + no.ToString ();
+		string levelName = "Level_" + no.ToString ();
 		yield return new WaitForSeconds (0.5f);
 		
 		// LoadLevel only switches scenes at the end of this frame, so the preferences below are
 		// still written before this scene unloads.
-		Application.LoadLevel(name);
+		Application.LoadLevel(levelName);
 		PlayerPrefs.SetInt ("level", no);
 		// sceneName is the world scene shown now, so worldareya records which world the chosen
 		// level belongs to.
